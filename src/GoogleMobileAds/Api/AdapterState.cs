@@ -1,0 +1,9 @@
+/*
+ * Readiness of an ad network adapter, either not ready or ready.
+ */
+namespace GoogleMobileAds.Api {
+    public enum AdapterState {
+        NotReady,
+        Ready
+    }
+}
