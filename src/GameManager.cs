@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour {
 		return ret;
 	}
 
-	public void playSE(string se_name,float pitch)
+	public void playSE(string se_name,float pitch = 1f)
 	{
 		AudioClip sound = Resources.Load<AudioClip>("Sound/SE/"+se_name);
 		se.clip = sound;

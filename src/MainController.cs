@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using EnumMapServer;
-using Global;
 using UnityEngine.Events;
 
 public class MainController: MonoBehaviour
@@ -130,7 +128,7 @@ public class MainController: MonoBehaviour
             GameObject.Find(item).GetComponent<SpriteRenderer>().enabled=false;
         }
         // destroy all characters
-        GameObject[] all_characters=gm.currentMapCharacters;
+        GameObject[] all_characters=gm.currentMapCharacters.ToArray();
         foreach(GameObject item in all_characters)
         {
             

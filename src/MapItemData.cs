@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using EnumMapServer;
 
 public class MapItemData
 {

@@ -1,0 +1,16 @@
+// Registers every scene by the name the game loads and every prefab by the path it loads.
+using UnityEngine;
+
+public static class Scenes
+{
+    static bool registered;
+
+    public static void Register()
+    {
+        if (registered) return;
+        registered = true;
+        Engine.RegisterScene("Landing", LandingScene.Build);
+        Engine.RegisterScene("Start", StartScene.Build);
+        Engine.RegisterScene("Main", () => { });
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DragOrthoCamera : MonoBehaviour
+{
+    public bool isDragable;
+}

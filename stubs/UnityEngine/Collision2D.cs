@@ -1,0 +1,12 @@
+// Stand-in for Unity's Collision2D: what OnCollisionEnter2D receives about the other party.
+namespace UnityEngine
+{
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+
+        public Rigidbody2D rigidbody { get; internal set; }
+
+        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
+    }
+}

@@ -1,0 +1,55 @@
+// Stand-in for Unity's Component and Behaviour: what is attached to a GameObject.
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        GameObject owner;
+        internal bool awoken;
+        internal bool started;
+
+        internal void Attach(GameObject go)
+        {
+            owner = go;
+            awoken = false;
+            started = false;
+            destroyed = false;
+        }
+
+        internal virtual void AfterClone() { }
+
+        public GameObject gameObject { get { return owner; } }
+
+        public Transform transform { get { return owner == null ? null : owner.transform; } }
+
+        public override string name
+        {
+            get { return owner == null ? base.name : owner.name; }
+            set { if (owner == null) base.name = value; else owner.name = value; }
+        }
+
+        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+
+        public Component GetComponent(System.Type type) { return owner.GetComponent(type); }
+
+        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+
+        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+
+        public bool CompareTag(string t) { return owner.tag == t; }
+
+        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+
+        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledValue = true;
+
+        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
+
+        public bool isActiveAndEnabled { get { return enabledValue && gameObject != null && gameObject.activeInHierarchy; } }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Unity's Renderer: visibility, sorting and world bounds.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+
+        public string sortingLayerName { get; set; } = "Default";
+
+        public int sortingOrder { get; set; }
+
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+}

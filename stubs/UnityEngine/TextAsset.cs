@@ -1,0 +1,16 @@
+// Stand-in for Unity's TextAsset.
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly string content;
+
+        public TextAsset() : this(string.Empty) { }
+
+        public TextAsset(string text) { content = text ?? string.Empty; }
+
+        public string text { get { return content; } }
+
+        public override string ToString() { return content; }
+    }
+}
