@@ -39,6 +39,7 @@ public static class Commands
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); return true;
             case "axis": Input.SetAxis("Horizontal", F(w[1])); Input.SetAxis("Vertical", F(w[2])); return true;
             case "touch": Touch(w); return true;
+            case "type": Find(w[1]).GetComponent<InputField>().text = w.Length > 2 ? string.Join(" ", w, 2, w.Length - 2) : string.Empty; return true;
             case "mouse": Input.SetMouse(new Vector3(F(w[1]), F(w[2])), false); return true;
             case "wait": Engine.Run(F(w[1])); return false;
             case "show": Show.Print(w.Length > 1 ? string.Join(" ", w, 1, w.Length - 1) : null); return false;

@@ -11,6 +11,7 @@ public static class Scenes
         registered = true;
         Engine.RegisterScene("Landing", LandingScene.Build);
         Engine.RegisterScene("Start", StartScene.Build);
-        Engine.RegisterScene("Main", () => { });
+        Engine.RegisterScene("Main", MainScene.Build);
+        Engine.Build(Prefabs.Build);
     }
 }

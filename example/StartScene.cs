@@ -19,6 +19,7 @@ public static class StartScene
         gm.se2 = Make.Audio("se2", gmObj.transform);
         gm.bgm = Make.Audio("bgm", gmObj.transform, "Sound/BGM/bgm_main");
         gm.bgm.loop = true;
+        gm.prefab_noAd = Prefabs.noAd;
 
         GameObject canvas = Make.UI("Canvas_start", null, true, 1080f, 1920f);
         var page = canvas.AddComponent<StartPage>();
