@@ -59,9 +59,12 @@ public static class Commands
         return s;
     }
 
-    static GameObject Find(string path)
+    // PATH, or PATH:N for the Nth child (from 0) of the object at PATH.
+    public static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        string[] parts = path.Split(':');
+        GameObject go = GameObject.Find(parts[0]);
+        if (go != null && parts.Length > 1) go = go.transform.GetChild(int.Parse(parts[1])).gameObject;
         if (go == null) throw new ArgumentException("no active object " + path);
         return go;
     }

@@ -18,9 +18,7 @@ public static class Show
             foreach (GameObject root in Engine.Roots()) Print(root, 1);
             return;
         }
-        GameObject go = GameObject.Find(path);
-        if (go == null) Console.WriteLine("no active object " + path);
-        else Print(go, 0);
+        Print(Commands.Find(path), 0);
     }
 
     static void Print(GameObject go, int depth)
@@ -46,7 +44,7 @@ public static class Show
         {
             case Text t: parts.Add("text \"" + t.text.Replace("\n", "\\n") + "\"" + off); break;
             case Image i: parts.Add("image " + Name(i.sprite) + Colour(i.color) + off); break;
-            case SpriteRenderer s: parts.Add("sprite " + Name(s.sprite) + " layer " + s.sortingLayerName + (s.enabled ? string.Empty : " (disabled)")); break;
+            case SpriteRenderer s: parts.Add("sprite " + Name(s.sprite) + " layer " + s.sortingLayerName + " at " + (Vector2)s.transform.position + (s.enabled ? string.Empty : " (disabled)")); break;
             case Button btn: if (!btn.interactable) parts.Add("button not interactable"); break;
             case InputField f: parts.Add("input \"" + f.text + "\"" + off); break;
             case Slider sl: parts.Add("slider " + sl.value.ToString("0.00")); break;
