@@ -50,6 +50,7 @@ public static partial class MainScene
         main.panel_test = Make.UI("panel_test", canvas.transform, false);
         Make.Obj("collection").AddComponent<collection>().collectionPage = main.collectionPage;
         Make.Obj("setting").AddComponent<setting>().settingPage = main.settingPage;
+        StoryAndQuestions();
     }
 
     static GameObject Page(string name, Transform pages, string kind)

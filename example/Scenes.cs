@@ -12,6 +12,9 @@ public static class Scenes
         Engine.RegisterScene("Landing", LandingScene.Build);
         Engine.RegisterScene("Start", StartScene.Build);
         Engine.RegisterScene("Main", MainScene.Build);
+        Engine.RegisterScene("MiniGame_2", MiniGame2Scene.Build);
+        Engine.RegisterScene("MiniGame_1", MiniGame1Scene.Build);
+        Engine.RegisterScene("MiniGame_3", MiniGame3Scene.Build);
         Engine.Build(Prefabs.Build);
     }
 }

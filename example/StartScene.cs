@@ -26,5 +26,8 @@ public static class StartScene
         page.GM = gmObj;
         page.lab_version = Make.Text("lab_version", canvas.transform);
         page.btn_start = Make.Button("btn_start", canvas.transform, null);
+        var door = Make.Button("btn_door", canvas.transform, null).gameObject.AddComponent<Door>();
+        door.btn_toFitting = door.GetComponent<UnityEngine.UI.Button>();
+        door.goToTheScene = "Main";
     }
 }

@@ -144,7 +144,7 @@ public class Game3Slider : MonoBehaviour
 
     public void hideSelf()
     {
-        this.gameObject.SetActive(true);
+        this.gameObject.SetActive(false);
     }
 
     public bool stoped;

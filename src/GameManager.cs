@@ -88,6 +88,7 @@ public class GameManager : MonoBehaviour {
 				top_controller.setExp_UI();
 				top_controller.setHungry_UI();
 				top_controller.update_coins();
+				top_controller.update_hearts();
 			}
 		} else {
 		}
@@ -522,6 +523,7 @@ public class GameManager : MonoBehaviour {
 
 	public void place_character_checkEventStatus(){
 		list_charactersToHide = new List<string>();
+		check_and_place_character ();
 		switch (current_eventName) {
 		case EventManager.EventName.sleeping_morning:
 			list_charactersToHide.Add ("suimui");
@@ -553,7 +555,7 @@ public class GameManager : MonoBehaviour {
 		default:
 			break;
 		}
-		check_and_place_character ();
+		check_characterToHide ();
 		set_camera_position ();
 	}
 
@@ -581,7 +583,6 @@ public class GameManager : MonoBehaviour {
 
 	public void handle_questionResult(bool isCorrect){
 		playerData.lastEvent = EventManager.EventName.none;
-		saveGame ();
 		if (isCorrect) {
 			playerData.coins += 100;
 			playerData.exp += 20;
@@ -602,6 +603,7 @@ public class GameManager : MonoBehaviour {
 
 
 		}
+		saveGame ();
 		hide_questionIcon ();
 	}
 

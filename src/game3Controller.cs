@@ -352,7 +352,7 @@ public class game3Controller : MonoBehaviour
     IEnumerator waitAndIdle(float seconds)
     {
         yield return new WaitForSeconds(seconds);
-        if (!isSwiped)
+        if (!isSwiped && isHocking)
         {
             charaAnim.SetTrigger("idle");
             isHocking = false;

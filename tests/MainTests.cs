@@ -59,6 +59,19 @@ public class MainTests : GameTest
     }
 
     [Fact]
+    public void ResumingRecountsHeartsAndHunger()
+    {
+        ToMain(Player(heart: 2));
+        Assert.Equal("heart_gray", Find<Image>("heart4").sprite.name);
+        Gm.playerData.lastRecoveryTime = GameManager.GetTimeStamp() - 61 * 60;
+        Gm.playerData.lastFeedTime = GameManager.GetTimeStamp() - 50 * 60;
+        Do("pause", "resume");
+        Assert.Equal(4, Saved.heart);
+        Assert.Equal("90%", Label("lab_hungry"));
+        Assert.Equal("heart_pink", Find<Image>("heart4").sprite.name);
+    }
+
+    [Fact]
     public void TheTutorialAsksForANameAndClosesPastSlide30()
     {
         ToMain();
@@ -253,13 +266,18 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void TheMiniGameMenuOpensAndCloses()
+    public void TheMiniGameMenuLoadsEachGame()
     {
         ToMain(Player());
-        Do("tap btn_game");
-        Assert.NotNull(GameObject.Find("btn_minigame1"));
-        Do("tap btn_game");
+        Do("tap btn_game", "tap btn_game");
         Assert.Null(GameObject.Find("btn_minigame1"));
+        for (int i = 1; i <= 3; i++)
+        {
+            Do("tap btn_game", "tap btn_minigame" + i);
+            Assert.Equal("MiniGame_" + i, SceneManager.GetActiveScene().name);
+            Do("tap btn_back");
+            Assert.Single(Engine.Roots(), r => r.name == "Canvas");
+        }
     }
 
     [Fact]
@@ -300,12 +318,11 @@ public class MainTests : GameTest
         Do("send MainController cheat_money 100", "send MainController cheat_heart");
         Assert.Equal(600, Saved.coins);
         Assert.Equal(4, Saved.heart);
-        Object.Destroy(GameObject.Find("Canvas"));
-        SceneManager.LoadScene("Main");
-        Engine.Run(0.1f);
+        Do("tap btn_game", "tap btn_minigame3", "tap btn_back");
         Assert.True(Gm.isCheat);
         Do("tap btn_heart");
         Assert.Equal(5, Saved.heart);
+        Assert.Equal("00:00", Label("lab_time"));
         Do("send MainController testAD");
         Assert.Equal("暫時沒有廣告，請稍候再試。", Find<Text>("prefab_noAd(Clone)/lab").text);
     }
