@@ -1,5 +1,6 @@
 // The start: does the Unity player's part. Registers the scenes and prefabs, loads "Landing",
 // then runs one typed command a line from standard input, each followed by a moment of frames.
+// With --no-ads no interstitial ever loads.
 using System;
 using UnityEngine;
 
@@ -8,6 +9,7 @@ public static class Program
     public static void Main(string[] args)
     {
         System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        GoogleMobileAds.Api.InterstitialAd.noFill = Array.IndexOf(args, "--no-ads") >= 0;
         Scenes.Register();
         Engine.LoadSceneNow("Landing");
         Engine.Run(Commands.Settle);

@@ -89,7 +89,7 @@ public class game1Controller : MonoBehaviour
 
     public void moleOnClick()
     {
-        if (false)
+        if (!isHole)
             return;
 
         isHole = false;

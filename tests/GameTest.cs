@@ -40,6 +40,26 @@ public abstract class GameTest : IDisposable
         Do("tap btn_landing");
     }
 
+    // A saved player past the tutorial, with a recent free_roam event and five hearts.
+    protected static PlayerData PastTutorial()
+    {
+        PlayerData d = new SaveAndLoad().init_newPlayerData();
+        d.is_firstTutorial = true;
+        d.lastEvent = EventManager.EventName.free_roam;
+        d.lastEventTime = GameManager.GetTimeStamp();
+        d.lastRecoveryTime = GameManager.GetTimeStamp();
+        d.heart = 5;
+        return d;
+    }
+
+    // Saves d (if given), then goes Landing, Start, Main as the player does.
+    protected void ToMain(PlayerData d = null)
+    {
+        if (d != null) Save(d);
+        ToStart();
+        Do("tap btn_start");
+    }
+
     protected static GameManager Gm { get { return GameObject.Find("GM_start").GetComponent<GameManager>(); } }
 
     protected static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }

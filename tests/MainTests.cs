@@ -12,23 +12,12 @@ public class MainTests : GameTest
     // A save past the tutorial whose last event (free_roam) is recent, so no new event is rolled.
     PlayerData Player(int coins = 500, int exp = 0, int heart = 5, int hungry = 100)
     {
-        PlayerData d = new SaveAndLoad().init_newPlayerData();
-        d.is_firstTutorial = true;
-        d.lastEvent = EventManager.EventName.free_roam;
-        d.lastEventTime = GameManager.GetTimeStamp();
-        d.lastRecoveryTime = GameManager.GetTimeStamp();
+        PlayerData d = PastTutorial();
         d.coins = coins;
         d.exp = exp;
         d.heart = heart;
         d.hungry = hungry;
         return d;
-    }
-
-    void ToMain(PlayerData d = null)
-    {
-        if (d != null) Save(d);
-        ToStart();
-        Do("tap btn_start");
     }
 
     static string Label(string path) { return Find<Text>(path).text; }
@@ -178,6 +167,10 @@ public class MainTests : GameTest
         var ai = suimui.GetComponent<Auto_move_AI>();
         Do("wait 4");
         Assert.True(ai.isMoving || ai.nextPos != Vector3.zero || suimui.GetComponent<Animator>().lastTrigger != null);
+        ai.is_autoMove = false;
+        ai.force_resetNextPos();
+        suimui.transform.position = ai.nextPos = new Vector3(2f, -10f, 0f);
+        Do("wait 0.1");
         ai.isMoving = true;
         ai.nextPos = new Vector3(2f, -3f, 0f);
         Do("wait 1");
@@ -271,9 +264,10 @@ public class MainTests : GameTest
         ToMain(Player());
         Do("tap btn_game", "tap btn_game");
         Assert.Null(GameObject.Find("btn_minigame1"));
+        Do("tap btn_game");
         for (int i = 1; i <= 3; i++)
         {
-            Do("tap btn_game", "tap btn_minigame" + i);
+            Do("tap btn_minigame" + i);
             Assert.Equal("MiniGame_" + i, SceneManager.GetActiveScene().name);
             Do("tap btn_back");
             Assert.Single(Engine.Roots(), r => r.name == "Canvas");

@@ -14,13 +14,10 @@ public class MiniGame3Tests : GameTest
     // Main after the tutorial, then the mini-game menu's third game.
     void ToGame3(int hearts = 5)
     {
-        PlayerData d = new SaveAndLoad().init_newPlayerData();
-        d.is_firstTutorial = true;
+        PlayerData d = PastTutorial();
         d.heart = hearts;
-        d.lastRecoveryTime = GameManager.GetTimeStamp();
-        Save(d);
-        ToStart();
-        Do("tap btn_start", "tap btn_game", "tap btn_minigame3");
+        ToMain(d);
+        Do("tap btn_game", "tap btn_minigame3");
         game = Find<game3Controller>("game3Controller");
     }
 

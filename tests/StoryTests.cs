@@ -13,21 +13,16 @@ public class StoryTests : GameTest
     const string Board = "storyController/spinBoard";
 
     // Main from a save past the tutorial whose last event is recent (so it shows again), then changed.
-    void ToMain(Action<PlayerData> change)
+    void ToMainWith(Action<PlayerData> change)
     {
-        PlayerData d = new SaveAndLoad().init_newPlayerData();
-        d.is_firstTutorial = true;
+        PlayerData d = PastTutorial();
         d.name = "Ming";
-        d.lastEvent = EventManager.EventName.free_roam;
-        d.lastEventTime = GameManager.GetTimeStamp();
         change(d);
-        Save(d);
-        ToStart();
-        Do("tap btn_start");
+        ToMain(d);
     }
 
     // Fed long ago, hunger 0 and no recent event: leave_home starts with Main.
-    void ToLeaveHome() { ToMain(d => { d.hungry = 0; d.lastFeedTime -= 36000; d.lastEventTime = 0; }); }
+    void ToLeaveHome() { ToMainWith(d => { d.hungry = 0; d.lastFeedTime -= 36000; d.lastEventTime = 0; }); }
 
     static GameObject Icon(string character) { return GameObject.Find(character).transform.GetChild(0).gameObject; }
 
@@ -48,7 +43,7 @@ public class StoryTests : GameTest
     [Fact]
     public void TheStartQuestionOpensOnItsIconAndTheRightAnswerPays()
     {
-        ToMain(d => d.lastEvent = EventManager.EventName.random_question_siumui);
+        ToMainWith(d => d.lastEvent = EventManager.EventName.random_question_siumui);
         Assert.True(Icon("suimui").activeSelf);
         Do("click suimui");
         Assert.False(Window.gameObject.activeSelf);
@@ -73,7 +68,7 @@ public class StoryTests : GameTest
     [Fact]
     public void TestQAPutsAQuestionOnOneCharacterAndAWrongAnswerPaysNothing()
     {
-        ToMain(d => d.unlocked_ItemsID.Add("c0001"));
+        ToMainWith(d => d.unlocked_ItemsID.Add("c0001"));
         Assert.False(Icon("suimui").activeSelf || Icon("daaidaai").activeSelf);
         Do("send MainController test_QA");
         bool onSuimui = Gm.current_eventName == EventManager.EventName.random_question_siumui;
@@ -167,7 +162,7 @@ public class StoryTests : GameTest
     public void ARetryWithNoAdPlaysWrongShowsTheAlertAndDoesNotSpin()
     {
         InterstitialAd.noFill = true;
-        ToMain(d => { });
+        ToMainWith(d => { });
         Do("send MainController test_leave_home");
         Assert.Equal("show", StoryAnim.lastTrigger);
         UnityEngine.Random.InitState(3); // the spin misses
