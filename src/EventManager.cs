@@ -51,12 +51,6 @@ public class EventManager : MonoBehaviour {
 	}
 
 	public void check_event(EventCategory category){
-		if (gm == null) {
-			gm = GetComponent<GameManager> ();
-		}
-		if (dataloader == null) {
-			dataloader = GetComponent<DataLoader> ();
-		}
 		EventData[] events = dataloader.get_eventListWithcategory (category.ToString ());
 		foreach (EventData e in events) {
 			if (is_triggered (e) && is_rolled (e.probability)) {
@@ -68,7 +62,7 @@ public class EventManager : MonoBehaviour {
 		gm.do_trigger (EventName.free_roam, true);
 	}
 
-	public bool is_triggered(EventData e){
+	bool is_triggered(EventData e){
 		switch (e.trigger_type) {
 		case EventTriggerType.none:
 			return true;
@@ -90,7 +84,7 @@ public class EventManager : MonoBehaviour {
 		return UnityEngine.Random.Range (0f, 1f) < probability;
 	}
 
-	public static bool check_value(int current, EventCheckType check, string value){
+	static bool check_value(int current, EventCheckType check, string value){
 		switch (check) {
 		case EventCheckType.equal:
 			return current == get_number (value);

@@ -114,30 +114,40 @@ public class MainTests : GameTest
         Engine.Reset();
         ToMain(d);
         Assert.True(Saved.lastEventTime >= GameManager.GetTimeStamp() - 5);
-        Assert.NotEqual(EventManager.EventName.none, Gm.current_eventName);
+    }
+
+    // Enters the room again as MainController does, long after the last event: a new one is rolled.
+    static EventManager.EventName NextEvent()
+    {
+        Gm.playerData.lastEventTime = 0;
+        Gm.resign_all_characters();
+        Gm.load_map("main_room");
+        Engine.Frame();
+        return Gm.current_eventName;
     }
 
     [Fact]
-    public void EventRulesFollowTheTable()
+    public void EventsAreChosenInTableOrderByTriggerAndRoll()
     {
         ToMain(Player());
-        var events = Gm.GetComponent<EventManager>();
-        EventData[] table = Gm.dataloader.get_eventListWithcategory("start_game");
-        EventData night = table.First(e => e.name == EventManager.EventName.sleeping_night);
-        EventData morning = table.First(e => e.name == EventManager.EventName.sleeping_morning);
-        Assert.True(EventManager.check_value(23, night.trigger_check, night.trigger_value));
-        Assert.False(EventManager.check_value(22, night.trigger_check, night.trigger_value));
-        Assert.True(EventManager.check_value(0, morning.trigger_check, morning.trigger_value));
-        Assert.True(EventManager.check_value(7, morning.trigger_check, morning.trigger_value));
-        Assert.False(EventManager.check_value(8, morning.trigger_check, morning.trigger_value));
-        EventData leave = table.First(e => e.name == EventManager.EventName.leave_home);
-        Assert.False(events.is_triggered(leave));
+        int hour = System.DateTime.Now.Hour;
+        UnityEngine.Random.InitState(5);
+        var chosen = Enumerable.Range(0, 30).Select(_ => NextEvent()).ToList();
+        if (hour >= GameSetting.sleep_time_start || hour < GameSetting.sleep_time_end)
+        {
+            Assert.All(chosen, e => Assert.Equal(hour < GameSetting.sleep_time_end ? EventManager.EventName.sleeping_morning : EventManager.EventName.sleeping_night, e));
+        }
+        else
+        {
+            Assert.Contains(EventManager.EventName.free_roam, chosen);
+            Assert.Contains(EventManager.EventName.random_anim_suimui, chosen);
+            Assert.Contains(EventManager.EventName.random_question_siumui, chosen);
+            Assert.DoesNotContain(EventManager.EventName.random_anim_daaidaai, chosen);
+            Gm.playerData.unlocked_ItemsID.Add("c0001");
+            Assert.Contains(EventManager.EventName.random_anim_daaidaai, Enumerable.Range(0, 30).Select(_ => NextEvent()).ToList());
+        }
         Gm.playerData.hungry = 0;
-        Assert.True(events.is_triggered(leave));
-        EventData friend = table.First(e => e.name == EventManager.EventName.random_anim_daaidaai);
-        Assert.False(events.is_triggered(friend));
-        Gm.playerData.unlocked_ItemsID.Add("c0001");
-        Assert.True(events.is_triggered(friend));
+        Assert.Equal(EventManager.EventName.leave_home, NextEvent());
     }
 
     [Fact]
@@ -166,7 +176,7 @@ public class MainTests : GameTest
         Assert.Same(Resources.Load<SpriteAtlas>("Skin/s0002").GetSprite("people"), suimui.GetComponent<SpriteRenderer>().sprite);
         var ai = suimui.GetComponent<Auto_move_AI>();
         Do("wait 4");
-        Assert.True(ai.isMoving || ai.nextPos != Vector3.zero || suimui.GetComponent<Animator>().lastTrigger != null);
+        Assert.Contains(suimui.GetComponent<Animator>().lastTrigger, new[] { "D", "U", "L", "R" });
         ai.is_autoMove = false;
         ai.force_resetNextPos();
         suimui.transform.position = ai.nextPos = new Vector3(2f, -10f, 0f);

@@ -31,6 +31,5 @@ namespace UnityEngine
             Console.WriteLine("[audio] " + clip.name);
         }
 
-        public void Stop() { playing = false; }
     }
 }

@@ -31,17 +31,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-        public Component GetComponent(System.Type type) { return owner.GetComponent(type); }
-
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
-        public bool CompareTag(string t) { return owner.tag == t; }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

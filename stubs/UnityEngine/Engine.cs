@@ -265,11 +265,6 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
-        }
-
         internal static void StopInactiveCoroutines()
         {
             foreach (Coroutine co in coroutines)

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && up[button]; }
 
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
         public static float GetAxis(string axisName)

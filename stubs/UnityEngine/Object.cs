@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-
         public static Object Instantiate(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -121,8 +119,6 @@ namespace UnityEngine
         {
             if (!IsNull(obj)) Engine.QueueDestroy(obj, Time.time + t);
         }
-
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

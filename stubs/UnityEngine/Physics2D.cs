@@ -20,7 +20,6 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point, int layerMask) { return OverlapPointAll(point, layerMask).FirstOrDefault(); }
 
         // Every collider at the point, the most recently created GameObject first.
-        public static Collider2D[] OverlapPointAll(Vector2 point) { return OverlapPointAll(point, DefaultRaycastLayers); }
 
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask)
         {

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         readonly string content;
 
-        public TextAsset() : this(string.Empty) { }
-
         public TextAsset(string text) { content = text ?? string.Empty; }
 
         public string text { get { return content; } }

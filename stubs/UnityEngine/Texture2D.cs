@@ -39,14 +39,10 @@ namespace UnityEngine
             return tex;
         }
 
-        public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
         }
-
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
@@ -67,7 +63,6 @@ namespace UnityEngine
         }
 
         // Uploading to the graphics card: nothing to do here.
-        public void Apply() { }
 
         public byte[] EncodeToPNG()
         {

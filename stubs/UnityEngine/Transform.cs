@@ -17,8 +17,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 world = position;
@@ -67,8 +65,6 @@ namespace UnityEngine
             foreach (Transform child in children) if (child.name == n) return child;
             return null;
         }
-
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
 
         public void Translate(Vector3 translation) { position += translation; }
 
