@@ -11,15 +11,9 @@ namespace GoogleMobileAds.Api {
 
     public event EventHandler<EventArgs> OnAdLoaded;
     public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-    public event EventHandler<EventArgs> OnAdOpening;
     public event EventHandler<EventArgs> OnAdClosed;
 
     public InterstitialAd(string adUnitId) {
-      AdUnitId = adUnitId;
-    }
-
-    public string AdUnitId {
-      get; private set;
     }
 
     public void LoadAd(AdRequest request) {
@@ -38,13 +32,12 @@ namespace GoogleMobileAds.Api {
       return loaded;
     }
 
-    // The viewer watches the whole ad: it opens and closes at once.
+    // The viewer watches the whole ad: it closes at once.
     public void Show() {
       if (!loaded) {
         return;
       }
       loaded = false;
-      EventRaiser.Raise(OnAdOpening, this, EventArgs.Empty);
       EventRaiser.Raise(OnAdClosed, this, EventArgs.Empty);
     }
 
