@@ -43,7 +43,7 @@ public static class Commands
             case "mouse": Input.SetMouse(new Vector3(F(w[1]), F(w[2])), false); return true;
             case "wait": Engine.Run(F(w[1])); return false;
             case "show": Show.Print(w.Length > 1 ? string.Join(" ", w, 1, w.Length - 1) : null); return false;
-            case "pause": Engine.Pause(true); return true;
+            case "pause": Engine.Pause(true); return false;
             case "resume": Engine.Pause(false); return true;
             case "convert": Convert(w[1], w[2], w[3]); return true;
             default: Console.WriteLine("unknown command: " + w[0]); return false;

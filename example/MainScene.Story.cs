@@ -23,6 +23,7 @@ public static partial class MainScene
         Make.Button("btn_next", obj.transform, story.story_next_clicked);
         Make.Button("btn_giveUp", obj.transform, story.popWin);
         Make.Button("btn_endGame", obj.transform, story.endGameClicked);
+        Make.Button("btn_spinBoard", obj.transform, story.show_spinBoard);
         story.pop = Make.UI("pop", obj.transform, false);
         Make.Button("btn_pop_confirm", story.pop.transform, story.show_endGame);
 

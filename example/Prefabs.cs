@@ -48,7 +48,9 @@ public static class Prefabs
         people.AddComponent<Animator>();
         people.AddComponent<Character>();
         people.AddComponent<SkinController>();
-        people.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        BoxCollider2D body = people.AddComponent<BoxCollider2D>();
+        body.size = new Vector2(0.8f, 0.8f);
+        body.offset = new Vector2(0f, 0.5f); // a walk stopped by a wall snaps back to a whole-unit place clear of it
         people.AddComponent<Rigidbody2D>().gravityScale = 0f;
         people.AddComponent<Auto_move_AI>();
         GameObject question = Make.At("obj_question", people.transform, 0f, 1.2f);

@@ -53,6 +53,7 @@ public static class Show
                 string p = string.Join(" ", anim.parameters.Select(kv => kv.Key + "=" + kv.Value));
                 parts.Add("animator [" + p + "]" + (anim.lastTrigger == null ? string.Empty : " last trigger " + anim.lastTrigger) + off);
                 break;
+            case Rigidbody2D r: parts.Add("at " + r.position + " velocity " + r.velocity); break;
             case Camera cam: parts.Add("camera at " + cam.transform.position); break;
             case Transform _: break;
             default: if (c is MonoBehaviour) parts.Add(c.GetType().Name + off); break;

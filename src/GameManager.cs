@@ -294,6 +294,7 @@ public class GameManager : MonoBehaviour {
 	public void countHungry()
 	{
 		int hungry = (int)((GetTimeStamp() - playerData.lastFeedTime) / (GameSetting.hungry_consumeTime*60));
+		playerData.lastFeedTime += hungry * GameSetting.hungry_consumeTime * 60;
 		setHungry(-hungry,1);
 	}
 

@@ -58,6 +58,27 @@ public class MainTests : GameTest
         Assert.Equal(4, Saved.heart);
         Assert.Equal("90%", Label("lab_hungry"));
         Assert.Equal("heart_pink", Find<Image>("heart4").sprite.name);
+        Do("pause", "resume");
+        Assert.Equal("90%", Label("lab_hungry"));
+    }
+
+    [Fact]
+    public void WanderingCharactersStayInsideTheRoomsWalls()
+    {
+        PlayerData d = Player();
+        d.unlocked_ItemsID.Add("c0001");
+        ToMain(d);
+        UnityEngine.Random.InitState(6); // with this seed a character walks out if the walls do not hold it
+        for (int i = 0; i < 30; i++)
+        {
+            Engine.Run(5f);
+            foreach (string name in new[] { "suimui", "daaidaai" })
+            {
+                Vector3 p = GameObject.Find(name).transform.position;
+                Assert.InRange(p.x, 0.5f, 13.5f);
+                Assert.InRange(p.y, -14.5f, -7.5f);
+            }
+        }
     }
 
     [Fact]

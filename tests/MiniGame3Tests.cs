@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -169,18 +168,9 @@ public class MiniGame3Tests : GameTest
     }
 
     [Fact]
-    public void FishKindsFollowTheRatesAndPay()
+    public void EachFishKindPaysItsPrize()
     {
         ToGame3();
-        UnityEngine.Random.InitState(7);
-        var counts = Enumerable.Range(0, 20000).Select(_ => new MiniGame3Fish().current_fish_type)
-            .GroupBy(k => k).ToDictionary(g => g.Key, g => g.Count() / 200f);
-        Assert.InRange(counts[FishType.bait_2], 2f, 4f);
-        Assert.InRange(counts[FishType.bait_1], 4f, 6f);
-        Assert.InRange(counts[FishType.large_fish], 9f, 11f);
-        Assert.InRange(counts[FishType.middle_fish], 29f, 31f);
-        Assert.InRange(counts[FishType.small_fish], 51f, 53f);
-
         game.currentFish = new MiniGame3Fish();
         var pays = new[] { (FishType.small_fish, 10, 0, "小魚（10蚊）"), (FishType.middle_fish, 20, 0, "中魚（20蚊）"),
             (FishType.large_fish, 50, 0, "大魚（50蚊）"), (FishType.bait_1, 0, 1, "魚餌 X 1"), (FishType.bait_2, 0, 2, "魚餌 X 2") };

@@ -123,7 +123,7 @@ public class StoryTests : GameTest
     {
         ToLeaveHome();
         UnityEngine.Random.InitState(5); // the first spin misses, the second hits
-        Do("send storyController play_story", "send storyController show_spinBoard");
+        Do("send storyController play_story", "tap storyController/btn_spinBoard");
         StoryController story = Find<StoryController>("storyController");
         SpinBoardController board = Find<SpinBoardController>(Board);
         Assert.Equal(Array.IndexOf(story.array_storyImages, story.img_story.sprite), board.target_num);
@@ -166,7 +166,7 @@ public class StoryTests : GameTest
         Do("send MainController test_leave_home");
         Assert.Equal("show", StoryAnim.lastTrigger);
         UnityEngine.Random.InitState(3); // the spin misses
-        Do("send storyController play_story", "send storyController show_spinBoard", "tap " + Board + "/btn_start");
+        Do("send storyController play_story", "tap storyController/btn_spinBoard", "tap " + Board + "/btn_start");
         Engine.Run(6f);
         Do("send " + Board + " didEndSpin");
         SpinBoardController board = Find<SpinBoardController>(Board);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics2D: gravity and velocity for bodies, box overlap events, and point queries.
+// Stand-in for Unity's Physics2D: gravity and velocity for bodies, walls that hold them, box overlap events, and point queries.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,7 +31,8 @@ namespace UnityEngine
 
         internal static void Reset() { touching.Clear(); }
 
-        // One fixed step: move the bodies, then raise the enter events of pairs that began to overlap.
+        // One fixed step: move the bodies, push dynamic bodies out of fixed colliders, then raise the enter
+        // events of pairs that began to overlap.
         internal static void Simulate(float dt)
         {
             foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
@@ -67,6 +68,8 @@ namespace UnityEngine
                     if (j == i || (bodies[j] != null && j < i)) continue;
                     if (bodies[j] == bodies[i] || all[j].gameObject == all[i].gameObject) continue;
                     if (!Overlap(boxes[i], boxes[j])) continue;
+                    if (bodies[j] == null && bodies[i].bodyType == RigidbodyType2D.Dynamic && !all[i].isTrigger && !all[j].isTrigger)
+                        boxes[i].center += PushOut(bodies[i], boxes[i], boxes[j]);
                     var pair = all[i].gameObject.serial < all[j].gameObject.serial ? (all[i], all[j]) : (all[j], all[i]);
                     if (now.Add(pair) && !touching.Contains(pair)) begun.Add(pair);
                 }
@@ -92,6 +95,20 @@ namespace UnityEngine
         {
             Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
             return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y;
+        }
+
+        // Moves the body out of a fixed box along the axis of least overlap and stops its motion into it.
+        static Vector3 PushOut(Rigidbody2D body, Bounds a, Bounds b)
+        {
+            float dx = a.center.x < b.center.x ? b.min.x - a.max.x : b.max.x - a.min.x;
+            float dy = a.center.y < b.center.y ? b.min.y - a.max.y : b.max.y - a.min.y;
+            Vector2 v = body.velocity;
+            Vector2 push = Mathf.Abs(dx) < Mathf.Abs(dy) ? new Vector2(dx, 0f) : new Vector2(0f, dy);
+            if (push.x * v.x < 0f) v.x = 0f;
+            if (push.y * v.y < 0f) v.y = 0f;
+            body.velocity = v;
+            body.position += push;
+            return push;
         }
 
         static void Send(Collider2D receiver, string message, object argument)
