@@ -135,7 +135,7 @@ public static class Commands
                 Vector2 delta = (to[f] - from[f]) / steps;
                 int k = Math.Min(i, steps);
                 TouchPhase phase = i == 0 ? TouchPhase.Began : i > steps ? TouchPhase.Ended : TouchPhase.Moved;
-                touches[f] = new Touch { fingerId = f, position = from[f] + delta * k, deltaPosition = i == 0 || i > steps ? Vector2.zero : delta, phase = phase };
+                touches[f] = new Touch { position = from[f] + delta * k, deltaPosition = i == 0 || i > steps ? Vector2.zero : delta, phase = phase };
             }
             Input.SetTouches(touches);
             Engine.Frame();

@@ -63,9 +63,7 @@ public static class Make
         GameObject go = Obj("Main Camera");
         go.tag = "MainCamera";
         go.transform.position = new Vector3(x, y, -10f);
-        Camera cam = go.AddComponent<Camera>();
-        cam.orthographic = true;
-        return cam;
+        return go.AddComponent<Camera>();
     }
 
     // A template that the code instantiates; with a path, Resources.Load finds it there.

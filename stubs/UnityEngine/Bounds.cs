@@ -11,7 +11,5 @@ namespace UnityEngine
         public Vector3 extents { get { return size * 0.5f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
-
-        public override string ToString() { return "Center: " + center + ", Extents: " + extents; }
     }
 }

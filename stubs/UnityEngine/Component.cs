@@ -27,8 +27,6 @@ namespace UnityEngine
             set { if (owner == null) base.name = value; else owner.name = value; }
         }
 
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
     }

@@ -9,7 +9,7 @@ namespace UnityEngine
         {
             if (gameObject == null || !gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("StartCoroutine: " + name + " is not active, so no coroutine starts.");
                 return null;
             }
             return Engine.StartCoroutine(this, routine);

@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
@@ -126,7 +124,7 @@ namespace UnityEngine
             if (go == null) return;
             if (go.transform.parent != null)
             {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                Debug.LogWarning("DontDestroyOnLoad: " + go.name + " is not a root object, so it is not kept.");
                 return;
             }
             go.keepOnLoad = true;

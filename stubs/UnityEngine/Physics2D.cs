@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
@@ -85,8 +84,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(a, "OnCollisionEnter2D", new Collision2D { collider = b, rigidbody = b.attachedRigidbody });
-                    Send(b, "OnCollisionEnter2D", new Collision2D { collider = a, rigidbody = a.attachedRigidbody });
+                    Send(a, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    Send(b, "OnCollisionEnter2D", new Collision2D { collider = a });
                 }
             }
         }

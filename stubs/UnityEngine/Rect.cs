@@ -1,6 +1,4 @@
 // Stand-in for Unity's Rect.
-using System.Globalization;
-
 namespace UnityEngine
 {
     public struct Rect
@@ -11,10 +9,5 @@ namespace UnityEngine
         public float height;
 
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-        }
     }
 }

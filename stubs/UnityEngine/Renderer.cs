@@ -1,4 +1,4 @@
-// Stand-in for Unity's Renderer: visibility, sorting and world bounds.
+// Stand-in for Unity's Renderer: visibility, sorting layer and world bounds.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -6,8 +6,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
 
         public string sortingLayerName { get; set; } = "Default";
-
-        public int sortingOrder { get; set; }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }

@@ -4,8 +4,7 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic,
-        Kinematic,
-        Static
+        Kinematic
     }
 
     public class Rigidbody2D : Component

@@ -1,16 +1,10 @@
-// Stand-in for Unity's Screen: a phone's portrait screen unless the host sets another size.
+// Stand-in for Unity's Screen: a phone's portrait screen.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; private set; } = 1080;
+        public static int width { get { return 1080; } }
 
-        public static int height { get; private set; } = 1920;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        public static int height { get { return 1920; } }
     }
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
 
-        public Color color { get; set; } = Color.white;
-
-        public bool flipX { get; set; }
-
         // The sprite's size in world units (pixels / pixelsPerUnit) times the lossy scale, centred on the position.
         public override Bounds bounds
         {

@@ -8,7 +8,5 @@ namespace UnityEngine
         public TextAsset(string text) { content = text ?? string.Empty; }
 
         public string text { get { return content; } }
-
-        public override string ToString() { return content; }
     }
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return Engine.step; } }
 
-        public static float fixedDeltaTime { get { return Engine.step; } }
-
         public static float time { get { return (float)(Engine.frame * (double)Engine.step); } }
-
-        public static int frameCount { get { return Engine.frame; } }
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine.U2D
 
         internal SpriteAtlas(IEnumerable<Sprite> content) { sprites.AddRange(content); }
 
-        public int spriteCount { get { return sprites.Count; } }
-
         // The sprite of that name, or null.
         public Sprite GetSprite(string name)
         {

@@ -7,11 +7,9 @@ namespace UnityEngine.UI
 
         public string text { get { return value; } set { this.value = value ?? string.Empty; } }
 
-        public bool isFocused { get; private set; }
-
-        // Selecting is what the event system does; there is none here.
+        // Selecting and focusing are what the event system does; there is none here.
         public void Select() { }
 
-        public void ActivateInputField() { isFocused = true; }
+        public void ActivateInputField() { }
     }
 }
