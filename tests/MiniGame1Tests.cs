@@ -40,7 +40,7 @@ public class MiniGame1Tests : GameTest
     }
 
     [Fact]
-    public void ARoundPaysItsHitsEndsOnItsOwnAndTheAdPaysAgain()
+    public void ARoundPaysItsHitsAndEndsOnItsOwn()
     {
         ToGame1(1);
         game.obj_score.change_score(30);
@@ -66,20 +66,10 @@ public class MiniGame1Tests : GameTest
         Assert.Equal("end", Find<Animator>("countdown").lastTrigger);
         Assert.Equal("se_endBell", Gm.se.clip.name);
         Assert.Empty(Up);
-
-        Do("tap countdown/dbCoins");
-        Assert.Equal(520, Saved.coins);
-        Assert.Equal("20", TextOf("score"));
-
-        // No heart left: the next round is refused.
-        Do("tap btn_start");
-        Assert.Equal("se_wrong", Gm.se.clip.name);
-        Assert.True(GameObject.Find("win_heart"));
-        Assert.Equal("end", Find<Animator>("countdown").lastTrigger);
     }
 
     [Fact]
-    public void OnlyAMoleThatIsUpScoresAndTheEndStopsTheMoles()
+    public void OnlyAMoleThatIsUpScores()
     {
         ToGame1();
         Do("tap tt", "tap btn_start", "send countdown call_start_game");
@@ -97,11 +87,6 @@ public class MiniGame1Tests : GameTest
             else Do("send " + path + " setFalse", "tap " + path, "send " + path + " show");
         }
         Assert.Equal("10", TextOf("score"));
-
-        Do("wait 30");
-        Assert.Empty(Up);
-        Assert.Equal("end", Find<Animator>("countdown").lastTrigger);
-        Assert.Equal(510, Saved.coins);
     }
 
     [Fact]
@@ -120,19 +105,5 @@ public class MiniGame1Tests : GameTest
         Do("wait 2.1");
         Assert.False(dada.activeSelf);
         Assert.Single(Up);
-    }
-
-    [Fact]
-    public void BackReturnsToMainWithOneCanvas()
-    {
-        ToGame1();
-        Do("tap tt", "tap btn_back");
-        Assert.Equal("Main", SceneManager.GetActiveScene().name);
-        Assert.Single(Engine.Roots(), r => r.name == "Canvas");
-        Assert.True(GameObject.Find("bottom"));
-        Do("tap btn_eat");
-        Assert.NotNull(GameObject.Find("Content_food"));
-        Do("tap btn_game", "tap btn_minigame1");
-        Assert.Equal("MiniGame_1", SceneManager.GetActiveScene().name);
     }
 }

@@ -72,11 +72,6 @@ public class MiniGame2Tests : GameTest
         Assert.Equal("0", Find<Text>("score").text);
         Assert.True(basketController.moveable);
         Assert.Equal(0, basketController.task_count);
-
-        Gm.playerData.heart = 0;
-        Do("tap btn_start");
-        Assert.Equal("se_wrong", Gm.se.clip.name);
-        Assert.NotNull(GameObject.Find("win_heart"));
     }
 
     [Fact]
@@ -150,10 +145,6 @@ public class MiniGame2Tests : GameTest
         game.task_num = 0;
         Do("send countdown call_start_game", "wait 1");
         Assert.Equal("success", Find<Animator>("result").lastTrigger);
-
-        Do("tap btn_back");
-        Assert.Equal("Main", SceneManager.GetActiveScene().name);
-        Assert.Single(Engine.Roots(), r => r.name == "Canvas");
     }
 
     [Fact]

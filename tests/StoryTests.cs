@@ -48,9 +48,11 @@ public class StoryTests : GameTest
         Do("click suimui");
         Assert.False(Window.gameObject.activeSelf);
 
+        UnityEngine.Random.InitState(1); // picks q0002, whose quoted answer holds a comma
         Do("click suimui/obj_question");
         Assert.True(Window.gameObject.activeSelf);
         QuestionData q = Shown("suimui");
+        Assert.Equal("九個鐘, 唔好少過", Window.lab_answer_1.text);
         Assert.Equal(new[] { q.answer_1, q.answer_2, q.answer_3 }, new[] { Window.lab_answer_1.text, Window.lab_answer_2.text, Window.lab_answer_3.text });
 
         Do("tap " + Win + "/btn_answer_" + q.correct_index);
