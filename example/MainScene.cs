@@ -65,7 +65,7 @@ public static partial class MainScene
     {
         GameObject page = Make.UI("page_setting", pages, false);
         var setting = page.AddComponent<SettingPageController>();
-        setting.gm = gm;
+        setting.gm = gm; // settingOnClick calls set_userName before the page's Start has run
         setting.tf_playerName = Make.UI("tf_playerName", page.transform).AddComponent<InputField>();
         setting.img_setting_se = Make.Image("img_setting_se", page.transform);
         setting.lab_setting_se = Make.Text("lab_setting_se", page.transform);

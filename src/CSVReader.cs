@@ -1,9 +1,4 @@
-/*
- * Splits CSV text into a grid indexed [column, row]. Row 0 is the first line. The grid is one
- * column wider than the longest line and one row taller than the number of lines; those extra
- * cells stay null. Quoted cells may hold commas, line breaks and "" for a quote; \r is dropped
- * and blank lines at the end of the text are ignored.
- */
+// 把 CSV 切成 [欄, 列] 的表格，多出一欄一列（留空）；引號裡可以有逗號、換行和 ""
 using System.Collections.Generic;
 using System.Text;
 
@@ -33,13 +28,12 @@ public class CSVReader
         return grid;
     }
 
-    private static List<List<string>> SplitCsvLines(string csvText)
+    private static List<List<string>> SplitCsvLines(string text)
     {
         List<List<string>> lines = new List<List<string>>();
         List<string> line = new List<string>();
         StringBuilder cell = new StringBuilder();
         bool inQuotes = false;
-        string text = csvText ?? string.Empty;
 
         for (int i = 0; i < text.Length; i++)
         {
@@ -91,7 +85,7 @@ public class CSVReader
         line.Add(cell.ToString());
         lines.Add(line);
 
-        // A final line break leaves blank lines at the end; drop them.
+        // 去掉最後的空行
         while (lines.Count > 0 && IsBlank(lines[lines.Count - 1]))
         {
             lines.RemoveAt(lines.Count - 1);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// The baits left in a fishing round, shown in the Text on this object.
+// 剩下的魚餌數量
 public class PanelBaitController : MonoBehaviour
 {
     public int numOfBait;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// The round's score, shown in the Text on this object.
+// 這一局的分數
 public class ScoreUIController : MonoBehaviour
 {
     public int score;

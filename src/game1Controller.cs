@@ -1,8 +1,4 @@
-/*
- * Whack-a-mole. A round brings one mole at a time up in a random hole; when a mole's appearance
- * ends (its show) the next one comes up. A tap on the mole that is up swings the hammer there and
- * pays coinsOfMole. After gameTime seconds the moles are hidden and the round ends.
- */
+// 打地鼠：每次只有一隻地鼠出現，打中得 coinsOfMole 金幣，gameTime 秒後結束
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -14,7 +10,6 @@ public class game1Controller : MonoBehaviour
     public CountdownController countdownController;
     public ScoreUIController obj_score;
 
-    // Every mole of every hole, hidden until it comes up.
     public GameObject[] moles;
     public GameObject hammer;
 
@@ -22,7 +17,7 @@ public class game1Controller : MonoBehaviour
     public float gameTime;
 
     GameObject current_mole;
-    // True while the current mole is up in its hole and can be hit.
+    // 地鼠出來了，可以打
     bool isHole;
     float time_left;
 
@@ -38,7 +33,7 @@ public class game1Controller : MonoBehaviour
         if (gm.bgm.clip.name != "bgm_mini")
             gm.playBGM("bgm_mini");
 
-        // The skinned mole wears the pet's current clothes.
+        // 地鼠換上小恐龍目前的造型
         foreach (GameObject mole in moles)
         {
             dada_sc dada = mole.GetComponent<dada_sc>();
@@ -71,7 +66,7 @@ public class game1Controller : MonoBehaviour
         setTri();
     }
 
-    // The next mole comes up in a random hole: not the mole calling this, which hides itself after.
+    // 下一隻地鼠隨機出現，不會是正要躲回去的那隻
     public void setTri()
     {
         GameObject next;

@@ -1,9 +1,4 @@
-/*
- * The catching game: game2task picks and shows the task (task_type 0 to 4 for the foods tagged
- * food_1 to food_5, and task_num of them); start_game takes a heart and drops foods and bombs from
- * random places above the screen until the round's time is up, then freezes the basket and shows
- * the end with "success" or "fail" for the task.
- */
+// 接食物：任務是接住 task_num 個 food_(task_type + 1)，時間到就檢查有沒有完成任務
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -21,7 +16,6 @@ public class game2Controller : MonoBehaviour
     public ScoreUIController obj_score;
     public CountdownController countdownController;
 
-    // The food prefabs food_1 to food_5, and the bomb.
     public GameObject[] foods;
     public GameObject boom;
 
@@ -70,7 +64,7 @@ public class game2Controller : MonoBehaviour
         time_left -= Time.deltaTime;
         if (time_left <= 0)
         {
-            // A frozen basket ignores what is still falling.
+            // 籃子停住，之後掉下來的都不算
             basketController.moveable = false;
             countdownController.show_endGame(basketController.task_count >= task_num ? "success" : "fail");
             return;
@@ -80,7 +74,7 @@ public class game2Controller : MonoBehaviour
         if (time_drop <= 0)
         {
             time_drop = drop_interval;
-            // One drop in six is a bomb.
+            // 六個裡面有一個是炸彈
             int rnd = Random.Range(0, foods.Length + 1);
             GameObject drop = Instantiate(rnd < foods.Length ? foods[rnd] : boom);
             Vector3 corner = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
