@@ -1,6 +1,7 @@
-// The "MiniGame_2" scene (catching food): game2Controller, the camera, the basket and suimui below
-// the play field with its four walls, the effect, the task window, the food and bomb prefabs and the
-// shared mini-game parts. Main's "Canvas" is carried in, so this scene's canvas has another name.
+// The "MiniGame_2" scene (catching food): game2Controller, the camera, the basket and suimui above
+// the play field with its four walls, the ground at the screen's bottom, the effect, the task window,
+// the food and bomb prefabs and the shared mini-game parts. Main's "Canvas" is carried in, so this
+// scene's canvas has another name.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,6 +19,7 @@ public static class MiniGame2Scene
         game.boom = Drop("boom");
 
         Image field = Make.Image("field", canvas, Art + "field");
+        field.transform.localPosition = new Vector3(0f, -5f, 0f);
         Wall<TopWall>("wall_top", field);
         Wall<DownWall>("wall_down", field);
         Wall<LeftWall>("wall_left", field);

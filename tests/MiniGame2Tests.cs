@@ -91,9 +91,17 @@ public class MiniGame2Tests : GameTest
         Do("mouse 540 0");
         Assert.Equal(0f, basket.transform.position.x, 3);
 
+        // One drop in this round (a food_2 near the middle with this seed), caught by moving under it.
+        Do("tap btn_start", "tap task");
+        game.drop_interval = 100f;
+        Random.InitState(42);
+        Do("send countdown call_start_game");
         game.task_type = 1;
         int score = Score;
-        GameObject food = Catch(game.foods[1]);
+        GameObject food = Falling()[0].gameObject;
+        Assert.Equal("food_2", food.tag);
+        float x = food.transform.position.x;
+        Do("mouse " + (540f + 192f * x) + " 0", "wait 1.5");
         Assert.False(food);
         Assert.Equal("se_food", Gm.se.clip.name);
         Assert.Equal(score + 1, Score);
@@ -107,7 +115,7 @@ public class MiniGame2Tests : GameTest
         Do("mouse 0 0");
         Assert.False(Catch(game.foods[1]));
         Assert.Equal(score - 4, Score);
-        Assert.Equal(0f, basket.transform.position.x, 3);
+        Assert.Equal(x, basket.transform.position.x, 3);
         Do("wait 1.6");
         Assert.False(basketController.moveable);
         Do("wait 0.5");
