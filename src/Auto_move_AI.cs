@@ -87,9 +87,8 @@ public class Auto_move_AI : MonoBehaviour
     }
 
     /// <summary>
-    /// On a left or right move, x is pushed 0.2 back against the direction of travel, and y is
-    /// snapped to the nearest whole unit. Example: walking right (code 2) at (3.5, 1.1) gives
-    /// nextPos (3.3, 1).
+    /// The target is pushed 0.2 back against the direction of travel. Example: walking right
+    /// (code 2) at (3.5, 1.1) gives nextPos (3.3, 1.1).
     /// </summary>
     public void resetNextPos()
     {
@@ -117,7 +116,7 @@ public class Auto_move_AI : MonoBehaviour
             y = 0.2f;
         }
 
-        nextPos = new Vector2(transform.position.x + x, Mathf.RoundToInt(transform.position.y));
+        nextPos = new Vector2(transform.position.x + x, transform.position.y + y);
     }
 
     /// <summary>

@@ -97,9 +97,10 @@ public class CountdownController : MonoBehaviour
 		dbCoins.GetComponent<Button>().interactable = false;
 		if(!gm.isCheat){
 			gm.interstitial.OnAdClosed += AdPlayCompleteHandle;
-			// When show_ad returns false, the player hears an error sound and sees the no-ad
-			// window.
+			// When show_ad returns false, the handler is taken off again, and the player hears an
+			// error sound and sees the no-ad window.
 			if(!gm.show_ad()){
+				gm.interstitial.OnAdClosed -= AdPlayCompleteHandle;
 				gm.playSE("se_wrong",1f);
 				gm.show_noAdWin();
 				Handheld.Vibrate();

@@ -270,8 +270,8 @@ public class DataLoader : MonoBehaviour
                     item.name = t;
                 }
             }
-            // float.Parse uses the current culture and throws on blank cells.
-            item.probability = float.Parse(data_items[probability_index, i]);
+            // Read with dots as the decimal point whatever the culture; throws on blank cells.
+            item.probability = float.Parse(data_items[probability_index, i], System.Globalization.CultureInfo.InvariantCulture);
             foreach (EventManager.EventTriggerType t in System.Enum.GetValues(typeof(EventManager.EventTriggerType)))
             {
                 if (t.ToString() == data_items[trigger_type_index, i])
@@ -411,7 +411,7 @@ public class DataLoader : MonoBehaviour
             item.imagename = data_items[image_name_index, i];
             item.effectValue = int.Parse(data_items[effectvalue_index, i]);
             item.level = int.Parse(data_items[level_index, i]);
-            item.effectPercentage = double.Parse(data_items[effectPercentage, i]);
+            item.effectPercentage = double.Parse(data_items[effectPercentage, i], System.Globalization.CultureInfo.InvariantCulture);
             item.require_unlocked = data_items[require_unlocked_index, i];
             item.prefab_name = data_items[prefab_name_index, i];
             string boo_str = data_items[typeindex, i];

@@ -24,7 +24,7 @@ public class DownWall : MonoBehaviour
         // Example: a sprite 600 tall gives an offset of -300 + 110 = -190, so the collider sits
         // 110 units above the bottom edge.
         BoxColliDown.offset = new Vector2(0f, - 0.5f * y + 110f);
-        BoxColliDown.size = new Vector2(y, 1f);
+        BoxColliDown.size = new Vector2(x, 1f);
     }
 
     // Update is called once per frame

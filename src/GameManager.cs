@@ -447,6 +447,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void set_animation_enable(string animationName){
+		targetAnimationObject = null;
 		foreach (GameObject cur_anim_obj in array_animationObject.ToArray()) {
 			if (cur_anim_obj.name == animationName) {
 				targetAnimationObject = cur_anim_obj;

@@ -13,7 +13,7 @@ public class LeftWall : MonoBehaviour {
 		y = father_gameObject.GetComponent<UnityEngine.UI.Image>().sprite.rect.height;
 		BoxColliLeft = this.GetComponent<BoxCollider2D>();
 		BoxColliLeft.offset = new Vector2(-x / 2, 0);
-		BoxColliLeft.size = new Vector2(1, x);
+		BoxColliLeft.size = new Vector2(1, y);
 	}
 
 

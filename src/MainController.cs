@@ -669,6 +669,13 @@ public class MainController: MonoBehaviour
             }
         }
 
+        //check require item
+        if (currentItem.require_unlocked != "none" && !gm.playerData.unlocked_ItemsID.Contains(currentItem.require_unlocked))
+        {
+            playSE("se_wrong", 1f);
+            UnityEngine.Handheld.Vibrate();
+            return;
+        }
            //check coins
         if (gm.playerData.coins < item_price)
         {

@@ -42,7 +42,7 @@ public class Main_Character : MonoBehaviour
         moveX = Input.GetAxis("Horizontal");
         moveY = Input.GetAxis("Vertical");
         Vector2 movement = new Vector2(moveX, moveY);
-        rb2D.velocity = movement * speed;
+        rb2D.velocity = canMove ? movement * speed : Vector2.zero;
 
     }
 

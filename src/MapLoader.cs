@@ -416,7 +416,7 @@ public class MapLoader : MonoBehaviour
     }
 }
 
-public class MapProtal : MonoBehaviour
+public class MapProtal
 {
     public GameObject protal;
     public string protalName;

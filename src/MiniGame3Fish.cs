@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MiniGame3Fish : MonoBehaviour
+public class MiniGame3Fish
 {
 
     public enum FishType
@@ -18,17 +18,17 @@ public class MiniGame3Fish : MonoBehaviour
             current_fish_type = FishType.bait_2;
         }
 
-        else if (random <= rate_bait_1)
+        else if (random <= rate_bait_2 + rate_bait_1)
         {
             current_fish_type = FishType.bait_1;
         }
 
-        else if (random <= rate_large)
+        else if (random <= rate_bait_2 + rate_bait_1 + rate_large)
         {
             current_fish_type = FishType.large_fish;
         }
 
-        else if (random <= rate_middle)
+        else if (random <= rate_bait_2 + rate_bait_1 + rate_large + rate_middle)
         {
             current_fish_type = FishType.middle_fish;
         }

@@ -56,6 +56,7 @@ public class SpinBoardController : MonoBehaviour {
         // show ad
         if (!gm.show_ad())
         {
+            gm.interstitial.OnAdClosed -= AdPlayCompleteHandle;
             gm.playSE("se_wrong", 1.0f);
             gm.show_noAdWin();
             Handheld.Vibrate();

@@ -231,6 +231,7 @@ public class TopBarController : MonoBehaviour {
             // show ad
             if (!gm.show_ad())
             {
+                gm.interstitial.OnAdClosed -= AdPlayCompleteHandle;
                 gm.playSE("se_wrong", 1.0f);
                 gm.show_noAdWin();
                 Handheld.Vibrate();

@@ -1,6 +1,6 @@
 /*
  * On Start, resizes this object's BoxCollider2D from the parent's Image sprite: the offset is
- * fixed at 100 up, the collider is one unit thick, and it is as wide as the sprite's pixel height.
+ * fixed at 100 up, the collider is one unit thick, and it is as wide as the sprite's pixel width.
  * Update is empty, so the size is set only once.
  */
 using UnityEngine;
@@ -25,7 +25,7 @@ public class TopWall : MonoBehaviour
         BoxColliTop = GetComponent<BoxCollider2D>();
 
         BoxColliTop.offset = new Vector2(0, 100);
-        BoxColliTop.size = new Vector2(y, 1);
+        BoxColliTop.size = new Vector2(x, 1);
 
     }
     // Update is called once per frame

@@ -53,6 +53,10 @@ public class ComponentTests : GameTest
         Do("axis 0 0");
         Assert.True(body.velocity == Vector2.zero);
         Assert.True(anim.GetBool("Idle"));
+        Find<Main_Character>("walker").canMove = false;
+        Do("axis 1 0");
+        Assert.True(body.velocity == Vector2.zero);
+        Do("axis 0 0");
 
         Do("tap btn_backMain");
         Assert.Equal("Start", SceneManager.GetActiveScene().name);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using GoogleMobileAds.Api;
@@ -150,6 +151,7 @@ public class MainTests : GameTest
     [Fact]
     public void EventsAreChosenInTableOrderByTriggerAndRoll()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // the table's dotted odds read the same
         ToMain(Player());
         int hour = System.DateTime.Now.Hour;
         UnityEngine.Random.InitState(5);
@@ -215,6 +217,7 @@ public class MainTests : GameTest
     [Fact]
     public void EatingBuysFoodWithinItsLimits()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // f0002's 1.2 stays 1.2
         ToMain(Player(coins: 500, hungry: 90));
         Do("tap btn_eat", "tap Content_food:1", "tap win_confirm/btn_confirm");
         Assert.Equal(480, Saved.coins);
@@ -270,6 +273,12 @@ public class MainTests : GameTest
         Do("tap Content_collection:1");
         Assert.Equal("se_wrong", Gm.se.clip.name);
         Assert.DoesNotContain("s0002", Saved.unlocked_ItemsID);
+        // An item whose required item is still locked.
+        Gm.playerData.exp = 400;
+        Gm.dataloader.get_item("s0002").require_unlocked = "c0001";
+        Do("tap Content_collection:1");
+        Assert.Equal("se_wrong", Gm.se.clip.name);
+        Assert.Null(GameObject.Find("win_confirm"));
     }
 
     [Fact]
@@ -308,19 +317,25 @@ public class MainTests : GameTest
     [Fact]
     public void AnAdGivesAHeartAndNoAdShowsTheAlert()
     {
-        ToMain(Player(heart: 3));
+        ToMain(Player(heart: 2));
         Do("tap btn_heart");
-        Assert.Equal(4, Saved.heart);
-        Assert.Equal("heart_pink", Find<Image>("heart4").sprite.name);
+        Assert.Equal(3, Saved.heart);
+        Assert.Equal("heart_pink", Find<Image>("heart3").sprite.name);
 
         InterstitialAd.noFill = true;
         Gm.RequestInterstitial();
         Do("tap btn_heart");
-        Assert.Equal(4, Saved.heart);
+        Assert.Equal(3, Saved.heart);
         Assert.Equal("se_wrong", Gm.se.clip.name);
         Assert.Equal("暫時冇廣告呀！\n你陣間再試下！", Find<Text>("prefab_noAd(Clone)/lab").text);
         Do("tap prefab_noAd(Clone)/btn_confirm");
         Assert.Null(GameObject.Find("prefab_noAd(Clone)"));
+
+        // The ad loads late: the next tap gives one heart, not one for each earlier tap.
+        InterstitialAd.noFill = false;
+        Gm.interstitial.LoadAd(new AdRequest.Builder().Build());
+        Do("tap btn_heart");
+        Assert.Equal(4, Saved.heart);
     }
 
     [Fact]

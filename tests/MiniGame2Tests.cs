@@ -1,3 +1,4 @@
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -46,6 +47,12 @@ public class MiniGame2Tests : GameTest
         Assert.Equal(new Vector2(0, 109.5f), Find<BoxCollider2D>("wall_down").offset);
         Assert.Equal(new Vector2(-0.5f, 0), Find<BoxCollider2D>("wall_left").offset);
         Assert.Equal(new Vector2(0.5f, 0), Find<BoxCollider2D>("wall_right").offset);
+        // A field 400 wide and 200 tall: the top and bottom are as wide, the sides as tall.
+        Find<Image>("field").sprite = Sprite.Create(null, new Rect(0, 0, 400, 200), Vector2.zero);
+        foreach (string wall in new[] { "wall_top", "wall_down", "wall_left", "wall_right" }) GameObject.Find(wall).SendMessage("Start");
+        Assert.Equal(new Vector2(400, 1), Find<BoxCollider2D>("wall_top").size);
+        Assert.Equal(new Vector2(400, 1), Find<BoxCollider2D>("wall_down").size);
+        Assert.Equal(new Vector2(1, 200), Find<BoxCollider2D>("wall_left").size);
         Do("tap tt");
         Assert.Null(GameObject.Find("tt"));
         Assert.True(Saved.is_firstGame2);
@@ -153,6 +160,18 @@ public class MiniGame2Tests : GameTest
         game.task_num = 0;
         Do("send countdown call_start_game", "wait 1");
         Assert.Equal("success", Find<Animator>("result").lastTrigger);
+
+        // This round's ad fails; it loads late and pays once in the next round.
+        InterstitialAd.noFill = true;
+        Gm.RequestInterstitial();
+        Do("tap countdown/dbCoins", "tap btn_start", "tap task", "send countdown call_start_game", "wait 1");
+        game.obj_score.change_score(7);
+        InterstitialAd.noFill = false;
+        Gm.interstitial.LoadAd(new AdRequest.Builder().Build());
+        coins = Saved.coins;
+        score = Score;
+        Do("tap countdown/dbCoins");
+        Assert.Equal(coins + score, Saved.coins);
     }
 
     [Fact]
