@@ -180,10 +180,10 @@ public class MiniGame3Tests : GameTest
             Assert.Equal(baits, game.panelBaitController.numOfBait - bait);
             Assert.Equal("你釣到 " + text, game.txt_result.text);
         }
-        // Each kind bites at its own rate: 50, 30, 10, 5 and 3 in 100.
+        // Each kind bites at its own rate in 100: 30, 10, 5 and 3, and small fish the remaining 52.
         UnityEngine.Random.InitState(1);
         var bites = Enumerable.Range(0, 2000).Select(_ => new MiniGame3Fish().current_fish_type).ToList();
-        foreach (var (kind, rate) in new[] { (FishType.small_fish, 50), (FishType.middle_fish, 30), (FishType.large_fish, 10), (FishType.bait_1, 5), (FishType.bait_2, 3) })
+        foreach (var (kind, rate) in new[] { (FishType.small_fish, 52), (FishType.middle_fish, 30), (FishType.large_fish, 10), (FishType.bait_1, 5), (FishType.bait_2, 3) })
             Assert.InRange(bites.Count(f => f == kind), rate * 20 - 60, rate * 20 + 60);
     }
 
