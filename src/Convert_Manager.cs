@@ -58,7 +58,7 @@ public class Convert_Manager : MonoBehaviour
 
         int num_of_w = 10;
         // Example: 23 frames give 3 rows, with 3 frames in the last row.
-        int num_of_h = Mathf.CeilToInt((float)amount / (float)num_of_w);
+        int num_of_h = Mathf.CeilToInt((float)amount / num_of_w);
 
         Debug.Log("num_of_h: " + num_of_h);
 

@@ -71,9 +71,9 @@ public class Game3Slider : MonoBehaviour
         Image_Red2.color = color1;
         Image_Blue.color = color2;
         Slider_Handle.color = Slider_Normal;
-        Image_Red1.fillAmount = (float)max / (float)max;
-        Image_Blue.fillAmount = (float)RangMax / (float)max;
-        Image_Red2.fillAmount = (float)RangMin / (float)max;
+        Image_Red1.fillAmount = (float)max / max;
+        Image_Blue.fillAmount = (float)RangMax / max;
+        Image_Red2.fillAmount = (float)RangMin / max;
     }
 
     void Start()
@@ -87,22 +87,22 @@ public class Game3Slider : MonoBehaviour
         {
             if (Style == 1)
             {
-                (Slider.value) = (Slider.value -= SliderSpeed * Time.deltaTime) * Slider.value / Slider.value;
+                Slider.value -= SliderSpeed * Time.deltaTime;
             }
             else if (Style == 0)
             {
-                (Slider.value) = (Slider.value += SliderSpeed * Time.deltaTime) * Slider.value / Slider.value;
+                Slider.value += SliderSpeed * Time.deltaTime;
             }
 
             if (Slider.value <= SliderSpeed / 10f && Style == 1)
             {
                 Style = 0;
-                (Slider.value) = 0;
+                Slider.value = 0;
             }
             else if (Slider.value >= 1 - SliderSpeed / 10f && Style == 0)
             {
                 Style = 1;
-                (Slider.value) = 1;
+                Slider.value = 1;
             }
 
             if (Slider.value > Image_Red2.fillAmount && Slider.value < Image_Blue.fillAmount)

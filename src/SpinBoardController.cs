@@ -51,7 +51,7 @@ public class SpinBoardController : MonoBehaviour {
     public void play_ad()
     {
         // do callback
-        gm.interstitial.OnAdClosed += new System.EventHandler<System.EventArgs>(AdPlayCompleteHandle);
+        gm.interstitial.OnAdClosed += AdPlayCompleteHandle;
 
         // show ad
         if (!gm.show_ad())

@@ -142,7 +142,7 @@ public class TopBarController : MonoBehaviour {
 
         lab_exp.text = current_exp + "/" + max_exp;
 
-        float ratio = (float)current_exp / (float)GameSetting.max_exp;
+        float ratio = (float)current_exp / GameSetting.max_exp;
         // The fraction picks one of five pre-drawn bar sprites. A fraction of 0.5 loads lv_bar_60,
         // and an exact 0.2 still takes lv_bar_20.
         if (ratio <= 0.2f)
@@ -227,7 +227,7 @@ public class TopBarController : MonoBehaviour {
         if (!gm.isCheat)
         {
             Debug.Log("playAd_recoverHeartClicked");
-            gm.interstitial.OnAdClosed += new EventHandler<EventArgs>(AdPlayCompleteHandle);
+            gm.interstitial.OnAdClosed += AdPlayCompleteHandle;
             // show ad
             if (!gm.show_ad())
             {

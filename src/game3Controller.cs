@@ -143,8 +143,8 @@ public class game3Controller : MonoBehaviour
                 Touch t = Input.GetTouch(0);
                 if (t.phase == TouchPhase.Began)
                 {
-                    startPos = new Vector2(t.position.x / (float)Screen.width,
-                     t.position.y / (float)Screen.width);
+                    startPos = new Vector2(t.position.x / Screen.width,
+                     t.position.y / Screen.width);
                     startTime = Time.time;
                 }
 
@@ -153,8 +153,8 @@ public class game3Controller : MonoBehaviour
                     if (Time.time - startTime > MAX_SWIPE_TIME)
                         return;
 
-                    Vector2 endPos = new Vector2(t.position.x / (float)Screen.width,
-                                    t.position.y / (float)Screen.width);
+                    Vector2 endPos = new Vector2(t.position.x / Screen.width,
+                                    t.position.y / Screen.width);
 
                     Vector2 swipe = new Vector2(endPos.x - startPos.x, endPos.y - startPos.y);
                     if (swipe.magnitude < MIN_SWIPE_DISTANCE)
