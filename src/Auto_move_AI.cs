@@ -219,8 +219,7 @@ public class Auto_move_AI : MonoBehaviour
                 anim.SetBool("Idle", false);
                 // x starts from the rounded position and y does not. Example: at (2.4, 1.0) with
                 // code 2 and step 3, the target is (5, 1.0).
-                Vector3 next = new Vector3(Mathf.RoundToInt(current_position.x) + x_to_move, current_position.y + y_to_move, transform.position.z);
-                nextPos = next;
+                nextPos = new Vector3(Mathf.RoundToInt(current_position.x) + x_to_move, current_position.y + y_to_move, transform.position.z);
                 isMoving = true;
             }
             else

@@ -322,11 +322,9 @@ public class MainController: MonoBehaviour
     {
 
         //------ check data
-        GameManager gameManager=gm;
+        int coins=gm.playerData.coins; //get current coins
 
-        int coins=gameManager.playerData.coins; //get current coins
-
-        ItemData item=gameManager.dataloader.get_item(itemID); //get item info  
+        ItemData item=gm.dataloader.get_item(itemID); //get item info  
 
         int price=item.price; //get price of item
         int hungryValue=item.effectValue; //get effect value of item
@@ -336,7 +334,7 @@ public class MainController: MonoBehaviour
 
         
         //check if hungry bar is full
-        if(gameManager.playerData.hungry ==GameSetting.max_hungry)
+        if(gm.playerData.hungry ==GameSetting.max_hungry)
         {
             Debug.Log("Full");
             playSE("se_wrong",1f);
@@ -360,8 +358,8 @@ public class MainController: MonoBehaviour
 
         //--------- update all detail if checking is pass
 
-        gameManager.setCoins(-price);
-        gameManager.setHungry(hungryValue,expPercentage);
+        gm.setCoins(-price);
+        gm.setHungry(hungryValue,expPercentage);
         controller_topBar.update_coins();
         controller_topBar.setHungry_UI();
         controller_topBar.setExp_UI();

@@ -256,11 +256,10 @@ public class tutorialController : MonoBehaviour {
 		// Any slide past 30 ends the tutorial. Destroy only takes effect at the end of the frame,
 		// so the GameManager flag and camera dragging are still set after it.
 		default:
-			GameObject parent = transform.gameObject;
             // Set current window
             GameObject.Find("MainController").GetComponent<MainController>().current_window_ID = 0;
             
-            Destroy(parent);
+            Destroy(gameObject);
 			GameObject.Find("GM_start").GetComponent<GameManager>().set_tutorial(true);
 			GameObject.Find("Main Camera").GetComponent<DragOrthoCamera>().isDragable = true;
 			break;
