@@ -302,8 +302,7 @@ public class DataLoader : MonoBehaviour
         TextAsset textAsset = Resources.Load<TextAsset>("csv/" + filePath);
         if (textAsset)
         {
-            string[,] data_items = CSVReader.SplitCsvGrid(textAsset.text);
-            return data_items;
+            return CSVReader.SplitCsvGrid(textAsset.text);
         }
         UnityEngine.Debug.Log("csv " + filePath + " not found");
         return null;
@@ -320,10 +319,10 @@ public class DataLoader : MonoBehaviour
         int image_name_index = 0;
         int effectvalue_index = 0;
         int level_index = 0;
-        int effectPercentage = 0;
+        int effectPercentage_index = 0;
         int require_unlocked_index = 0;
         int prefab_name_index = 0;
-        int typeindex = 0;
+        int type_index = 0;
 
         // Header names differ from the event table: category is read from a header spelled
         // categery, along with mindays, imagename and effectValue.
@@ -375,7 +374,7 @@ public class DataLoader : MonoBehaviour
                     }
                 case "effectPercentage":
                     {
-                        effectPercentage = i;
+                        effectPercentage_index = i;
                         break;
                     }
                 case "require_unlocked":
@@ -390,7 +389,7 @@ public class DataLoader : MonoBehaviour
                     }
                 case "type":
                     {
-                        typeindex = i;
+                        type_index = i;
                         break;
                     }
             }
@@ -411,15 +410,15 @@ public class DataLoader : MonoBehaviour
             item.imagename = data_items[image_name_index, i];
             item.effectValue = int.Parse(data_items[effectvalue_index, i]);
             item.level = int.Parse(data_items[level_index, i]);
-            item.effectPercentage = double.Parse(data_items[effectPercentage, i], System.Globalization.CultureInfo.InvariantCulture);
+            item.effectPercentage = double.Parse(data_items[effectPercentage_index, i], System.Globalization.CultureInfo.InvariantCulture);
             item.require_unlocked = data_items[require_unlocked_index, i];
             item.prefab_name = data_items[prefab_name_index, i];
-            string boo_str = data_items[typeindex, i];
+            string type_str = data_items[type_index, i];
             // Stops at the first enum name equal to the cell; with no match, type keeps its
             // default value.
             foreach (GameSetting.FurnitureType t in System.Enum.GetValues(typeof(GameSetting.FurnitureType)))
             {
-                if (t.ToString() == boo_str)
+                if (t.ToString() == type_str)
                 {
                     item.type = t;
                     break;
