@@ -44,7 +44,7 @@ public class PlayerData
         lastEventTime = 0;
         heart = 1;
         current_style_id = "s0001"; //目前使用的skin id
-        hungry = 100;
+        hungry = GameSetting.max_hungry;
         exp = 0;
         setting_se = 0;
         setting_bgm = 0;

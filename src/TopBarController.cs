@@ -91,11 +91,11 @@ public class TopBarController : MonoBehaviour {
         int heart_recover_time_package = GameSetting.min_heartRecoverTime;
         int current_heart = gm.playerData.heart;
 
-        // Below five hearts a countdown runs. It is the recovery period in seconds minus the
+        // Below max_hearts a countdown runs. It is the recovery period in seconds minus the
         // timestamp difference since lastRecoveryTime, taken modulo the period expressed in
         // milliseconds. When it reaches zero or below, gm.countNumOfHeart recalculates the heart
         // count and the hearts are redrawn.
-        if (current_heart < 5)
+        if (current_heart < GameSetting.max_hearts)
         {
             // count the time last till next recovery
             int time_in_seconds = (heart_recover_time_package * 60) - (int)((GameManager.GetTimeStamp(true) - gm.playerData.lastRecoveryTime) % (heart_recover_time_package * 1000 * 60));
