@@ -4,8 +4,8 @@ using Newtonsoft.Json;
 
 public class SaveAndLoad : MonoBehaviour
 {
-    private static string fileName = ("save");
-    private static string fileFormat = (".dat");
+    private static string fileName = "save";
+    private static string fileFormat = ".dat";
 
     public SaveAndLoad()
     {
